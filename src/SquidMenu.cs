@@ -121,8 +121,8 @@ public class SquidMenu : OptionInterface {
         var radioMethod0 = new OpRadioButton(188f, 100f);
         var radioMethod1 = new OpRadioButton(388f, 100f);
 
-        var lineMain = new OpLabel(new Vector2(188f, 130f), new Vector2(1f, 1f), "Implode", FLabelAlignment.Center);
-        var systemMain = new OpLabel(new Vector2(388f, 130f), new Vector2(1f, 1f), "Explode", FLabelAlignment.Center);
+        var implodeLabel = new OpLabel(new Vector2(188f, 130f), new Vector2(1f, 1f), "Implode", FLabelAlignment.Center);
+        var explodeLabel = new OpLabel(new Vector2(388f, 130f), new Vector2(1f, 1f), "Explode", FLabelAlignment.Center);
 
         // Credits
         var credit1 = new OpLabel(new Vector2(560f, 40f), new Vector2(1f, 1f), "Made by:\nKestrel\n\nPlease save when changing\nthe combustion type", FLabelAlignment.Right);
@@ -132,7 +132,7 @@ public class SquidMenu : OptionInterface {
             label, pickedUp, charging, die, trolling,
             pickLabel, chargeLabel, dieLabel, trollLabel,
             pickOn, pickOff, chargeOn, chargeOff, dieOn, dieOff, trollOn, trollOff,
-            radioGroup, lineMain, systemMain, credit1, credit2
+            radioGroup, implodeLabel, explodeLabel, credit1, credit2
         });
 
         // Buttons are attached after the group is added to the tab; their order sets which index
