@@ -97,10 +97,10 @@ public class SquidBoom : BaseUnityPlugin {
         // six spread all around instead of clumping.
         for (int k = 0; k < 6; k++) {
             room.AddObject(new ScavengerBomb.BombFragment(pos,
-                Custom.DegToVec(((float)k + UnityEngine.Random.value) / 6f * 360f) *
+                Custom.DegToVec((k + UnityEngine.Random.value) / 6f * 360f) *
                 Mathf.Lerp(18f, 38f, UnityEngine.Random.value)));
         }
-        room.ScreenMovement(new Vector2?(pos), default, 1.3f);
+        room.ScreenMovement(pos, default, 1.3f);
         room.PlaySound(SoundID.Bomb_Explode, pos);
         room.InGameNoise(new Noise.InGameNoise(pos, 9000f, self, 1f));
         self.Destroy();
@@ -124,7 +124,7 @@ public class SquidBoom : BaseUnityPlugin {
     private void Trolling(Creature self) {
         if (!SquidMenu.boomRTroll.Value) { return; }
         // Int Range has an exclusive top, hence the +1 so boomRNG itself can be rolled.
-        float roll = UnityEngine.Random.Range(0, SquidMenu.boomRNG.Value + 1);
+        int roll = UnityEngine.Random.Range(0, SquidMenu.boomRNG.Value + 1);
         if (roll == SquidMenu.boomRNG.Value) {
             Combust(self);
         }
