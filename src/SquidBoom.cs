@@ -84,13 +84,13 @@ public class SquidBoom : BaseUnityPlugin {
             for (int j = 0; j < 3; j++) {
                 room.AddObject(new Spark(pos + vector * Mathf.Lerp(30f, 60f, UnityEngine.Random.value),
                     vector * Mathf.Lerp(7f, 38f, UnityEngine.Random.value) + Custom.RNV() * 20f * UnityEngine.Random.value,
-                    Color.Lerp(new Color(1f, 0.4f, 0.3f), new Color(1f, 1f, 1f), UnityEngine.Random.value),
+                    Color.Lerp(color, new Color(1f, 1f, 1f), UnityEngine.Random.value),
                     null, 11, 28));
             }
             room.AddObject(new Explosion.FlashingSmoke(pos + vector * 40f * UnityEngine.Random.value,
                 vector * Mathf.Lerp(4f, 20f, Mathf.Pow(UnityEngine.Random.value, 2f)),
                 1f + 0.05f * UnityEngine.Random.value,
-                new Color(1f, 1f, 1f), new Color(1f, 0.4f, 0.3f),
+                new Color(1f, 1f, 1f), color,
                 UnityEngine.Random.Range(3, 11)));
         }
         // Each fragment gets one sixth of the circle plus random jitter inside that slice, so the
