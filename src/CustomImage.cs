@@ -25,15 +25,13 @@ public static class CustomImage {
         if (myStream == null) { Console.WriteLine(name + " is null!"); return myTexture; }
         var buffer = new MemoryStream();
         myStream.CopyTo(buffer);
-        byte[] myData = buffer.ToArray();
         try {
             // LoadImage resizes the texture to the PNG's real dimensions, so 64x64 is only the
             // fallback size.
-            myTexture.LoadImage(myData);
+            myTexture.LoadImage(buffer.ToArray());
         }
         catch (Exception ex) {
             Console.WriteLine(ex);
-            return myTexture;
         }
         return myTexture;
     }
